@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Levels : MonoBehaviour
+{
+    public static string levelname; // the scene of the level to play, "Level" + its number
+}
