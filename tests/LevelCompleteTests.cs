@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +21,13 @@ public class LevelCompleteTests
         Console.SetOut(output);
         try { action(); } finally { Console.SetOut(console); }
         return output.ToString();
+    }
+
+    // Clicks just inside the rect's bottom-left corner and returns what that frame printed.
+    static string ClickIn(Rect at)
+    {
+        Engine.Click(at.x + 1, at.y + 1);
+        return Printed(Engine.Frame);
     }
 
     [Theory]
@@ -119,12 +125,8 @@ public class LevelCompleteTests
         {
             Program.Build(3, 0, 40, ads: false);
             Engine.Run(4);
-            foreach (var name in new[] { "Moregames", "ShareonFB" })
-            {
-                Engine.Click(RectOf(name).x + 1, RectOf(name).y + 1);
-                Engine.Frame();
-            }
         });
+        printed += ClickIn(RectOf("Moregames")) + ClickIn(RectOf("ShareonFB"));
         Assert.DoesNotContain("ads:", printed);
         Assert.Equal(1000, PlayerPrefs.GetInt(gameEnum.Score));
     }
@@ -140,9 +142,7 @@ public class LevelCompleteTests
     {
         var screen = Program.Build(3, 0, 40);
         Engine.Run(4);
-        var at = button == null ? new Rect(5, 700, 0, 0) : RectOf(button);
-        Engine.Click(at.x + 1, at.y + 1);
-        var printed = Printed(Engine.Frame).Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
+        var printed = ClickIn(button == null ? new Rect(5, 700, 0, 0) : RectOf(button)).Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
         Assert.Equal(expected, string.Join("|", printed));
         Assert.Equal(levelname, Levels.levelname);
         Assert.Equal(button == "replay_btn", GameObject.Find("replay_btn").guiTexture.color.Equals(screen.selectedOverColor));
