@@ -60,7 +60,7 @@ public class textureAllign1 : MonoBehaviour {
     public static bool levelcomplete;
     private int totalscore;
     public GUIStyle guiStyle;
-    bool hidegui = false;
+    bool showscores = false;
     public static bool fromLevelComplete = false;
     public Color selectedOverColor;
     public static int nextlevel = 0;
@@ -344,11 +344,11 @@ public class textureAllign1 : MonoBehaviour {
 
     void OnGUI()
     {
-        // A new waitsc starts on every OnGUI call. hidegui becomes true once the first one
+        // A new waitsc starts on every OnGUI call. showscores becomes true once the first one
         // finishes, about 3 s after the screen appears, and from then on both score labels are
         // drawn.
         StartCoroutine(waitsc(3f));
-        if (hidegui)
+        if (showscores)
         {
             // Font size follows screen height (1/20 of it), so the labels scale with the textures
             // above.
@@ -361,10 +361,10 @@ public class textureAllign1 : MonoBehaviour {
     IEnumerator waitsc(float seconds)
     {
         // Sets the content colour for the labels before waiting, so white is already set when
-        // hidegui turns on.
+        // showscores turns on.
         GUI.contentColor = Color.white;
         yield return new WaitForSeconds(seconds);
-        hidegui = true;
+        showscores = true;
     }
 
     void loadonclick(Vector2 position)
