@@ -327,8 +327,7 @@ public class textureAllign1 : MonoBehaviour {
         // Adds the points to the saved total each time this screen starts, so replaying a level
         // adds its points again. totalscore is read back from PlayerPrefs so the label shows the
         // stored value.
-        var score = PlayerPrefs.GetInt(gameEnum.Score) + levelscore;
-        PlayerPrefs.SetInt(gameEnum.Score, score);
+        PlayerPrefs.SetInt(gameEnum.Score, PlayerPrefs.GetInt(gameEnum.Score) + levelscore);
         totalscore = PlayerPrefs.GetInt(gameEnum.Score);
     }
 
