@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using KGFUtils.Settings;
 using System;
 
 /// <summary>
